@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -13,7 +14,7 @@ namespace pENGuin_compiler
 
             System.Net.WebClient wc = new System.Net.WebClient();
 
-            string updateversion = wc.DownloadString("https://updates.example/pENGuin/version.txt");
+            string updateversion = wc.DownloadString(ConfigurationManager.AppSettings["UpdateServer"] + "pENGuin/version.txt");
             string directory = AppContext.BaseDirectory;
             string versionfile = directory + "version.txt";
             if (File.Exists(versionfile))
@@ -36,7 +37,7 @@ namespace pENGuin_compiler
                             currentDirectory += @"\";
                         }
                         System.Net.WebClient client = new System.Net.WebClient();
-                        client.DownloadFile("https://updates.example/pENGuin-Installer/master.zip", currentDirectory + "temp.zip");
+                        client.DownloadFile(ConfigurationManager.AppSettings["UpdateServer"] + "pENGuin-Installer/master.zip", currentDirectory + "temp.zip");
                         string filename = currentDirectory + "temp.zip";
 
                         System.IO.Compression.ZipFile.ExtractToDirectory(filename, directory);
