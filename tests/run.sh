@@ -9,7 +9,7 @@ fresh() { rm -rf "$app"; cp -r "$tmp/build" "$app"; }
 run() { APP=$app timeout 120 "$root/start.sh" "$@" >/dev/null; }
 wait_for() { for i in $(seq 50); do "$@" 2>/dev/null && return; sleep 0.2; done; }
 answer() { timeout 60 xdotool search --sync --onlyvisible --name "Update available" windowfocus --sync key "$@"; }
-dotnet build "$root/pENGuin compiler.csproj" -c Release -o "$tmp/build" >/dev/null || echo "FAIL: build"
+dotnet build "$root/pENGuin compiler.csproj" -c Release -o "$tmp/build" >/dev/null || { echo "FAIL: build"; failed=1; }
 
 # Job 1: pack a game
 mkdir -p "$tmp/game/sounds"
@@ -38,6 +38,7 @@ check "yes: installer started" grep -sqx update "$app/installer.log"
 check "yes: Update.exe" [ -f "$app/Update.exe" ]
 check "yes: cleaned up" [ ! -e "$app/temp.zip" -a ! -e "$app/pENGuin-Installer-master" ]
 fresh; answer Tab Return & SERVED_VERSION=2 run; wait $!
+check "no: box asked" [ $? = 0 ]
 check "no: nothing fetched" [ ! -e "$app/Update.exe" -a ! -e "$app/temp.zip" ]
 kill $xvfb
 rm -rf "$tmp"
